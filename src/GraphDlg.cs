@@ -226,10 +226,10 @@ namespace Garvevex.SDRCommPC
 			// Zoom is reset first, so a newly chosen series is always shown in full.
 			gr.ZoomNormal();
 
-			ELogEntryTypes select = ELogEntryTypes.Empty;//ELogEntryTypes is in SDRComm
-			// The list holds ELogEntryTypes values, not the designer's strings, so this cast
+			EHeaderType select = EHeaderType.Empty;//EHeaderType is in SDRComm
+			// The list holds EHeaderType values, not the designer's strings, so this cast
 			// relies on the list being rebuilt.
-			select = (ELogEntryTypes)cbSeries.SelectedItem;
+			select = (EHeaderType)cbSeries.SelectedItem;
 
 			gr.Title.Text = select.ToString();
 			int size = 0, i, index = 0;

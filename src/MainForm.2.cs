@@ -486,8 +486,8 @@ namespace Garvevex.SDRCommPC
 
 		private void ShowHideStatusControls()
 		{
-			bool isDischargeTool = (sdrCore.Status.DeviceType == EDeviceTypes.tDischarge);
-			bool isDitchMaster = (sdrCore.Status.DeviceType == EDeviceTypes.tDitchMaster);
+			bool isDischargeTool = (sdrCore.Status.DeviceType == EDeviceTypes.Discharge);
+			bool isDitchMaster = (sdrCore.Status.DeviceType == EDeviceTypes.ADTS);
 
 			// The tab handler is detached while pages are removed and re-added, since each change
 			// can move the selection and would otherwise start device reads or toggle the periodic
@@ -620,8 +620,8 @@ namespace Garvevex.SDRCommPC
 
 		private void PopulateStatusFields()
 		{
-			bool isDischargeTool = (sdrCore.Status.DeviceType == EDeviceTypes.tDischarge);
-			bool isDitchMaster = (sdrCore.Status.DeviceType == EDeviceTypes.tDitchMaster);
+			bool isDischargeTool = (sdrCore.Status.DeviceType == EDeviceTypes.Discharge);
+			bool isDitchMaster = (sdrCore.Status.DeviceType == EDeviceTypes.ADTS);
 
 			if (sdrCore.Status.StageNotSet)
 			{
@@ -673,7 +673,7 @@ namespace Garvevex.SDRCommPC
 			textDeviceType.Text = sdrCore.Status.DeviceType.ToString();
 
 
-			bool british = (sdrCore.Status.Units == EStageUnits.english);
+			bool british = (sdrCore.Status.Units == EStageUnits.Feet);
 			// StageRightDigits sets the decimals, so with 2 the format becomes "F02" and 1.5 is
 			// shown as "1.50 ft".
 			textStage.Text = sdrCore.Status.Stage.ToString("F" + sdrCore.Setup.StageRightDigits.ToString("00"))

@@ -516,8 +516,8 @@ namespace Garvevex.SDRCommPC
 			// The first two choices, Data and Events, are shared by every device type; from index
 			// 3 on, the meaning of an index depends on the device type and on whether a secondary
 			// sensor is enabled. PopulateListView depends on this same ordering.
-			bool		sdr = (sdrCore.Status.DeviceType == SDRComm.EDeviceTypes.Sdr);
-			bool	weir = (sdrCore.Status.DeviceType == EDeviceTypes.Weir);
+			bool		sdr = (sdrCore.Status.DeviceType == SDRComm.EDeviceTypes.Stage);
+			bool	weir = (sdrCore.Status.DeviceType == EDeviceTypes.ADTS);
 
 			// If there is a secondary instrument, we need to add headings for both
 			int		i = cbViewData.SelectedIndex;
@@ -612,8 +612,8 @@ namespace Garvevex.SDRCommPC
 				(ListViewItemComparer) listViewData.ListViewItemSorter;
 			listViewData.ListViewItemSorter = null;
 
-			bool	sdr = (sdrCore.Status.DeviceType == SDRComm.EDeviceTypes.Sdr);
-			bool	weir = (sdrCore.Status.DeviceType == EDeviceTypes.Weir);
+			bool	sdr = (sdrCore.Status.DeviceType == SDRComm.EDeviceTypes.Stage);
+			bool	weir = (sdrCore.Status.DeviceType == EDeviceTypes.ADTS);
 		
 			for (int i = 0; i < logEntries.Count; i++)
 			{

@@ -85,8 +85,8 @@ namespace Garvevex.SDRCommPC
 
             // A radar sensor cannot have its stage set from here. The second button also requires
             // the secondary sensor to be enabled.
-            btnSetStage.Enabled = ( sdrCore.Setup.SensorType != ESensorTypes.Radar_SR50 );
-            btnSetStage2.Enabled = ( sdrCore.Setup.SecondarySensorEnable && sdrCore.Setup.SensorType2 != ESensorTypes.Radar_SR50 );
+            btnSetStage.Enabled = ( sdrCore.Setup.SensorType != ESensorTypes.Analog_Sdi_12 );
+            btnSetStage2.Enabled = ( sdrCore.Setup.SecondarySensorEnable && sdrCore.Setup.SensorType2 != ESensorTypes.Analog_Sdi_12 );
 
             if ( adts || discharge )
             {
@@ -601,7 +601,7 @@ namespace Garvevex.SDRCommPC
                 // receives Radar_SR50.
                 if ( sdrCore.Status.AnalogOption == false
                   && sensor1Dlg.cbSensorType.SelectedIndex == 1 )
-                    setup.SensorType = ESensorTypes.Radar_SR50;
+                    setup.SensorType = ESensorTypes.Analog_Sdi_12;
                 else
                     setup.SensorType = (ESensorTypes)(byte)sensor1Dlg.cbSensorType.SelectedIndex;
                 setup.SensorAveragingTime = Convert.ToInt32( sensor1Dlg.textAveragingTime.Text );
@@ -621,7 +621,7 @@ namespace Garvevex.SDRCommPC
                 // option is absent.
                 if ( sdrCore.Status.AnalogOption == false
                   && sensor2Dlg.cbSensorType.SelectedIndex == 1 )
-                    setup.SensorType2 = ESensorTypes.Radar_SR50;
+                    setup.SensorType2 = ESensorTypes.Analog_Sdi_12;
                 else
                     setup.SensorType2 = (ESensorTypes)(byte)sensor2Dlg.cbSensorType.SelectedIndex;
                 setup.SensorAveragingTime2 = Convert.ToInt32( sensor2Dlg.textAveragingTime.Text );

@@ -35,7 +35,7 @@ namespace Garvevex.SDRCommPC
             // FLOAT or BUBBLER asks for the distance to the water.
             switch (sdrCore.Status.DeviceType)
 			{
-				case EDeviceTypes.FLOAT:
+				case EDeviceTypes.Stage:
 					if (sensorToCalibrate==1)
 					{
 						label1.Text = "Enter current stage value:";
@@ -48,7 +48,7 @@ namespace Garvevex.SDRCommPC
 					}
 					break;
 
-				case EDeviceTypes.BUBBLER:
+				case EDeviceTypes.ADTS:
 					if (sensorToCalibrate == 1)
 					{
 						label1.Text = "Enter current ditch level:";

@@ -1,0 +1,259 @@
+// Stand-in for the third-party graph control that GraphDlg places (Mooseworks.GI.Graph),
+// written from its callers. These are the setting objects GraphDlg hands to the graph, with
+// the constructor argument lists its designer code uses. Settings that the graph does not
+// draw are kept as plain values.
+
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Mooseworks.GI
+{
+	/// <summary>
+	/// Base of the settings whose changes repaint the graph that holds them.
+	/// </summary>
+	public abstract class GraphPart
+	{
+		internal Control Owner;
+
+		protected void Changed()
+		{
+			if (Owner != null)
+				Owner.Invalidate();
+		}
+	}
+
+	public class Border
+	{
+		public BorderStyle Style;
+		public Color LineColor;
+		public Color BackColor;
+		public short Width;
+
+		public Border(BorderStyle style, Color lineColor, Color backColor, short width)
+		{
+			Style = style;
+			LineColor = lineColor;
+			BackColor = backColor;
+			Width = width;
+		}
+	}
+
+	public class Legend
+	{
+		public bool Visible;
+		public Font Font;
+		public Color TextColor;
+		public Color BackColor;
+		public LegendPlacement Placement;
+		public LegendSymbol Symbol;
+
+		public Legend(bool visible, Font font, Color textColor, Color backColor, LegendPlacement placement, LegendSymbol symbol)
+		{
+			Visible = visible;
+			Font = font;
+			TextColor = textColor;
+			BackColor = backColor;
+			Placement = placement;
+			Symbol = symbol;
+		}
+	}
+
+	public class Grid
+	{
+		public bool Horizontal;
+		public bool Vertical;
+		public Color Color;
+
+		public Grid(bool horizontal, bool vertical, Color color)
+		{
+			Horizontal = horizontal;
+			Vertical = vertical;
+			Color = color;
+		}
+	}
+
+	public class Title : GraphPart
+	{
+		private string text;
+
+		public bool Visible;
+		public Font Font;
+		public Color Color;
+
+		public Title(bool visible, string text, Font font, Color color)
+		{
+			Visible = visible;
+			this.text = text;
+			Font = font;
+			Color = color;
+		}
+
+		public string Text
+		{
+			get { return text; }
+			set { text = value; Changed(); }
+		}
+	}
+
+	/// <summary>
+	/// One data series' look. Row i of Graph.YValues is drawn with Plots[i].
+	/// </summary>
+	public class Plot : GraphPart
+	{
+		private PlotType plotType;
+
+		public Color Color;
+		public bool Visible;
+		public string Label;
+		/// <summary>Pen width in pixels; 0 draws the thinnest line.</summary>
+		public int LineWidth;
+		public Symbol Symbol;
+		public object Tag;
+
+		public Plot(Color color, bool visible, PlotType plotType, string label, int lineWidth, Symbol symbol, object tag)
+		{
+			Color = color;
+			Visible = visible;
+			this.plotType = plotType;
+			Label = label;
+			LineWidth = lineWidth;
+			Symbol = symbol;
+			Tag = tag;
+		}
+
+		public PlotType PlotType
+		{
+			get { return plotType; }
+			set { plotType = value; Changed(); }
+		}
+	}
+
+	/// <summary>
+	/// What the x and y axes share: the fixed range used when auto scaling is off, tick
+	/// counts, colours, fonts and the label format.
+	/// </summary>
+	public abstract class Axis : GraphPart
+	{
+		private double minValue, maxValue;
+		private int majorTickCount;
+		private LabelFormat labelFormat;
+
+		public DateTime MinDate;
+		public DateTime MaxDate;
+		public int MinorTickCount;
+		public Color HighlightColor;
+		public Color LineColor;
+		public Color LabelColor;
+		public Color CaptionColor;
+		public Font LabelFont;
+		public Font CaptionFont;
+		public int LineWidth;
+		public string Caption;
+		/// <summary>Format string for date labels.</summary>
+		public string DateFormat;
+		public AxisType AxisType;
+		public bool Visible;
+
+		protected Axis(double minValue, double maxValue, DateTime minDate, DateTime maxDate,
+			int majorTickCount, int minorTickCount, Color highlightColor, Color lineColor,
+			Color labelColor, Color captionColor, Font labelFont, Font captionFont, int lineWidth,
+			string caption, string dateFormat, LabelFormat labelFormat, AxisType axisType, bool visible)
+		{
+			this.minValue = minValue;
+			this.maxValue = maxValue;
+			MinDate = minDate;
+			MaxDate = maxDate;
+			this.majorTickCount = majorTickCount;
+			MinorTickCount = minorTickCount;
+			HighlightColor = highlightColor;
+			LineColor = lineColor;
+			LabelColor = labelColor;
+			CaptionColor = captionColor;
+			LabelFont = labelFont;
+			CaptionFont = captionFont;
+			LineWidth = lineWidth;
+			Caption = caption;
+			DateFormat = dateFormat;
+			this.labelFormat = labelFormat;
+			AxisType = axisType;
+			Visible = visible;
+		}
+
+		/// <summary>Low end of the axis when it is not auto scaled.</summary>
+		public double MinValue
+		{
+			get { return minValue; }
+			set { minValue = value; Changed(); }
+		}
+
+		/// <summary>High end of the axis when it is not auto scaled.</summary>
+		public double MaxValue
+		{
+			get { return maxValue; }
+			set { maxValue = value; Changed(); }
+		}
+
+		/// <summary>Number of labelled ticks between the two end ticks.</summary>
+		public int MajorTickCount
+		{
+			get { return majorTickCount; }
+			set { majorTickCount = value; Changed(); }
+		}
+
+		public LabelFormat LabelFormat
+		{
+			get { return labelFormat; }
+			set { labelFormat = value; Changed(); }
+		}
+	}
+
+	public class XAxis : Axis
+	{
+		/// <summary>Axis along the top instead of the bottom (not drawn; always at the bottom).</summary>
+		public bool AtTop;
+
+		public XAxis(double minValue, double maxValue, DateTime minDate, DateTime maxDate,
+			int majorTickCount, int minorTickCount, Color highlightColor, Color lineColor,
+			Color labelColor, Color captionColor, Font labelFont, Font captionFont, int lineWidth,
+			string caption, string dateFormat, LabelFormat labelFormat, AxisType axisType, bool visible,
+			bool atTop)
+			: base(minValue, maxValue, minDate, maxDate, majorTickCount, minorTickCount, highlightColor,
+				lineColor, labelColor, captionColor, labelFont, captionFont, lineWidth, caption, dateFormat,
+				labelFormat, axisType, visible)
+		{
+			AtTop = atTop;
+		}
+	}
+
+	public class YAxis : Axis
+	{
+		public AxisPlacement Placement;
+
+		public YAxis(double minValue, double maxValue, DateTime minDate, DateTime maxDate,
+			int majorTickCount, int minorTickCount, Color highlightColor, Color lineColor,
+			Color labelColor, Color captionColor, Font labelFont, Font captionFont, int lineWidth,
+			string caption, string dateFormat, LabelFormat labelFormat, AxisType axisType, bool visible,
+			AxisPlacement placement)
+			: base(minValue, maxValue, minDate, maxDate, majorTickCount, minorTickCount, highlightColor,
+				lineColor, labelColor, captionColor, labelFont, captionFont, lineWidth, caption, dateFormat,
+				labelFormat, axisType, visible)
+		{
+			Placement = placement;
+		}
+	}
+
+	public class AxisScrollbar
+	{
+		public ScrollMode Mode;
+		public double Minimum;
+		public double Maximum;
+
+		public AxisScrollbar(ScrollMode mode, double minimum, double maximum)
+		{
+			Mode = mode;
+			Minimum = minimum;
+			Maximum = maximum;
+		}
+	}
+}

@@ -1,0 +1,97 @@
+// Part of the SDR device stand-in: takes connections on the loopback address and passes each
+// frame to the Device.
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+
+namespace Garvevex.SdrDevice
+{
+	public class DeviceServer
+	{
+		private readonly Device device;
+		private readonly TcpListener listener;
+
+		public DeviceServer(Device device, int port)
+		{
+			this.device = device;
+			listener = new TcpListener(IPAddress.Loopback, port);
+		}
+
+		public Device Device
+		{
+			get { return device; }
+		}
+
+		public int Port
+		{
+			get { return ((IPEndPoint)listener.LocalEndpoint).Port; }
+		}
+
+		public void Start()
+		{
+			listener.Start();
+			Thread t = new Thread(AcceptLoop);
+			t.IsBackground = true;
+			t.Start();
+		}
+
+		public void Stop()
+		{
+			listener.Stop();
+		}
+
+		private void AcceptLoop()
+		{
+			try
+			{
+				while (true)
+				{
+					TcpClient client = listener.AcceptTcpClient();
+					Thread t = new Thread(Serve);
+					t.IsBackground = true;
+					t.Start(client);
+				}
+			}
+			catch (SocketException)
+			{
+				// stopped
+			}
+			catch (ObjectDisposedException)
+			{
+			}
+		}
+
+		private void Serve(object o)
+		{
+			TcpClient client = (TcpClient)o;
+			client.NoDelay = true;
+			try
+			{
+				using (NetworkStream stream = client.GetStream())
+				{
+					while (true)
+					{
+						byte command;
+						byte[] payload;
+						bool valid = Garvevex.SerialComm.Port.ReadFrame(stream, out command, out payload);
+						byte[] reply = valid ? device.Handle(command, payload) : device.Refuse("Bad checksum in a frame of command " + command);
+						byte[] frame = Garvevex.SerialComm.Port.BuildFrame(reply != null ? command : (byte)Garvevex.SDRComm.ECommands.Nak, reply);
+						stream.Write(frame, 0, frame.Length);
+					}
+				}
+			}
+			catch (IOException)
+			{
+			}
+			catch (ObjectDisposedException)
+			{
+			}
+			finally
+			{
+				client.Close();
+			}
+		}
+	}
+}
