@@ -1,6 +1,7 @@
 // Part of the SDR device stand-in: takes connections on the loopback address and passes each
 // frame to the Device.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -12,6 +13,7 @@ namespace Garvevex.SdrDevice
 	{
 		private readonly Device device;
 		private readonly TcpListener listener;
+		private readonly List<TcpClient> clients = new List<TcpClient>();
 
 		public DeviceServer(Device device, int port)
 		{
@@ -37,9 +39,17 @@ namespace Garvevex.SdrDevice
 			t.Start();
 		}
 
+		/// <summary>
+		/// Stops listening and drops every connection, as a device that goes away.
+		/// </summary>
 		public void Stop()
 		{
 			listener.Stop();
+			lock (clients)
+			{
+				foreach (TcpClient c in clients)
+					c.Close();
+			}
 		}
 
 		private void AcceptLoop()
@@ -49,6 +59,8 @@ namespace Garvevex.SdrDevice
 				while (true)
 				{
 					TcpClient client = listener.AcceptTcpClient();
+					lock (clients)
+						clients.Add(client);
 					Thread t = new Thread(Serve);
 					t.IsBackground = true;
 					t.Start(client);
@@ -91,6 +103,8 @@ namespace Garvevex.SdrDevice
 			finally
 			{
 				client.Close();
+				lock (clients)
+					clients.Remove(client);
 			}
 		}
 	}
