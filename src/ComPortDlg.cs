@@ -174,6 +174,7 @@ namespace Garvevex.SDRCommPC
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 			this.Text = "Communication Port";
+			this.Load += new System.EventHandler(this.OnFormLoad);
 			this.ResumeLayout(false);
 			this.PerformLayout();
 
@@ -194,6 +195,13 @@ namespace Garvevex.SDRCommPC
 		}
 
 		#region Event Handling
+
+		private void OnFormLoad(object sender, System.EventArgs e)
+		{
+			// The caller sets cbComPort.Text before showing the dialog; a text set that way does
+			// not always raise TextChanged, so the controls are brought up to date here too.
+			UpdateTcpIpControls();
+		}
 
 		private void OnComPortChanged(object sender, System.EventArgs e)
 		{

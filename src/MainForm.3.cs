@@ -13,7 +13,7 @@ namespace Garvevex.SDRCommPC
 {
 	public partial class MainForm : System.Windows.Forms.Form
 	{
-		private static ResourceManager rm = new ResourceManager(typeof(ImageForm));
+		private static ResourceManager rm = new ImageResourceManager(typeof(ImageForm));
 		private static bool detectedFirstPress = false;
 
 		void ValidateGateControlInterval(object sender, CancelEventArgs e)

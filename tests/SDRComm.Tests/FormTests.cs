@@ -1,0 +1,125 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using Garvevex.SDRComm;
+using Garvevex.SDRCommPC;
+using Garvevex.SdrDevice;
+using Xunit;
+
+namespace Garvevex.SDRComm.Tests
+{
+	/// <summary>
+	/// The program's main window against the device stand-in, its handlers called below any
+	/// MessageBox or ShowDialog.
+	/// </summary>
+	public class FormTests : IDisposable
+	{
+		private readonly DeviceServer server;
+		private readonly MainForm form;
+		private readonly SDRCore core;
+
+		public FormTests() : this(new Device(0x24, EDeviceTypes.Stage, false))
+		{
+		}
+
+		private FormTests(Device device)
+		{
+			server = new DeviceServer(device, 0);
+			server.Start();
+			form = new MainForm();
+			core = Get<SDRCore>(form, "sdrCore");
+			core.PortName = "TCP/IP";
+			core.IPAddress = "127.0.0.1";
+			core.IPPort = server.Port;
+			Assert.True(core.AppInit());
+		}
+
+		public void Dispose()
+		{
+			core.AppExit();
+			server.Stop();
+			form.Dispose();
+		}
+
+		internal static T Get<T>(object o, string field)
+		{
+			return (T)o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+		}
+
+		internal static object Call(object o, string method, params object[] args)
+		{
+			return o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+		}
+
+		private string Text(string control)
+		{
+			return Get<Control>(form, control).Text;
+		}
+
+		[Fact]
+		public void MainStatusAfterConnect()
+		{
+			Call(form, "UpdateStatusFields");
+			Assert.Equal("Connected.", Get<StatusBar>(form, "statusBar").Panels[0].Text);
+			Assert.Equal("SDR", Text("textStationName"));
+			Assert.Equal("Stage", Text("textDeviceType"));
+			Assert.Matches(@"^\d+\.\d\d ft$", Text("textStage"));
+			Assert.Equal("Time not set!", Text("textTimeStatus"));
+			Assert.Equal("Please calibrate!", Text("textCalibrationStatus"));
+
+			// A connection that drops is seen on the next timer tick.
+			server.Stop();
+			for (int i = 0; i < 20 && core.Port.DSRState; i++)
+				System.Threading.Thread.Sleep(50);
+			Call(form, "OnTimer", null, EventArgs.Empty);
+			Assert.Equal("Disconnected.", Text("textStationName"));
+		}
+
+		[Fact]
+		public void SetupFieldsAndChangeDetection()
+		{
+			Call(form, "UpdateSetupFields");
+			Assert.Equal("SDR", Text("textStationName2"));
+			Assert.Equal("15 min", Text("cbInterval"));
+			Assert.Equal("Feet", Text("cbUnits"));
+			Assert.Equal("Setup is in-sync with device.", Text("labelSetupStatus1"));
+
+			Get<Control>(form, "textStationName2").Text = "Upper Ditch";
+			Assert.StartsWith("Setup changed.", Text("labelSetupStatus1"));
+			Assert.False(Get<bool>(form, "setupInSync"));
+			Get<Control>(form, "textStationName2").Text = "SDR";
+			Assert.Equal("Setup is in-sync with device.", Text("labelSetupStatus1"));
+
+			Get<Control>(form, "textStationName2").Text = "Upper Ditch";
+			Assert.True((bool)Call(form, "SendSetup"));
+			Assert.True(core.UpdateSetupFromDevice());
+			Assert.Equal("Upper Ditch", core.Setup.StationName);
+			Assert.True(Get<bool>(form, "setupInSync"));
+		}
+
+		[Fact]
+		public void SensorDialogContent()
+		{
+			Setup s = new Setup();
+			s.SensorType = ESensorTypes.Analog_Sdi_12;
+			Assert.True(core.SendSetup(s));
+			Assert.True(core.FetchStatus());
+			Call(form, "UpdateSetupFields");
+
+			// Without the analog option the SDI-12 sensor is the list's second entry, and sending
+			// the setup maps it back.
+			SensorDlg dlg = Get<SensorDlg>(form, "sensor1Dlg");
+			Assert.Equal(2, dlg.cbSensorType.Items.Count);
+			Assert.Equal("SDI-12", dlg.cbSensorType.Text);
+			Assert.True(dlg.textSDIAddress.Enabled);
+			Assert.False(dlg.Changed());
+			Assert.True((bool)Call(form, "SendSetup"));
+			Assert.True(core.UpdateSetupFromDevice());
+			Assert.Equal(ESensorTypes.Analog_Sdi_12, core.Setup.SensorType);
+
+			dlg.cbSensorType.SelectedIndex = 0;
+			Assert.True(dlg.cbRotation.Enabled);
+			Assert.True(dlg.Changed());
+		}
+	}
+}
