@@ -98,6 +98,27 @@ namespace Garvevex.SDRComm.Tests
 		}
 
 		[Fact]
+		public void PeriodicUpdateKeepsPendingEdits()
+		{
+			Call(form, "UpdateSetupFields");
+			Setup s = new Setup();
+			s.StationName = "Lower Ditch";
+			Assert.True(core.SendSetup(s));
+			Assert.True(core.UpdateSetupFromDevice());
+			Call(form, "OnTimer", null, EventArgs.Empty);
+			Assert.Equal("Lower Ditch", Text("textStationName2"));
+
+			// An edit not yet sent is not overwritten by the next refresh.
+			Get<Control>(form, "textWDID").Text = "42";
+			s.StationName = "Canal";
+			Assert.True(core.SendSetup(s));
+			Assert.True(core.UpdateSetupFromDevice());
+			Call(form, "OnTimer", null, EventArgs.Empty);
+			Assert.Equal("Lower Ditch", Text("textStationName2"));
+			Assert.Equal("42", Text("textWDID"));
+		}
+
+		[Fact]
 		public void SensorDialogContent()
 		{
 			Setup s = new Setup();
