@@ -142,13 +142,19 @@ namespace Garvevex.SerialComm
 					stream.Write(frame, 0, frame.Length);
 					stream.Flush();
 
+					// A late reply to an earlier request is skipped.
 					byte replyCommand;
-					if (!ReadFrame(stream, out replyCommand, out reply) || replyCommand != command)
+					do
 					{
+						if (!ReadFrame(stream, out replyCommand, out reply))
+						{
+							reply = null;
+							return false;
+						}
+					} while (replyCommand != command && replyCommand != (byte)Garvevex.SDRComm.ECommands.Nak);
+					if (replyCommand != command)
 						reply = null;
-						return false;
-					}
-					return true;
+					return reply != null;
 				}
 				catch (Exception)
 				{

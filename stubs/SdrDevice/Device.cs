@@ -10,6 +10,10 @@ namespace Garvevex.SdrDevice
 	public class Device
 	{
 		public const string FirmwareVersion = "02.10";
+		/// <summary>
+		/// Height of a stage device's sensor above the stage's zero.
+		/// </summary>
+		public const double SensorHeight = 10.0;
 
 		private readonly int setupVersion;
 		private readonly EDeviceTypes initialType;
@@ -268,7 +272,7 @@ namespace Garvevex.SdrDevice
 			s.DischargeCalcEnabled = setup.DischargeCalcEnabled;
 			// Without discharge calculation, a stage device reports its distance to the water.
 			s.Discharge = (setup.DeviceType == EDeviceTypes.Stage && !setup.DischargeCalcEnabled)
-				? setup.MeasuringPoint - s.Stage : DischargeAt(now);
+				? SensorHeight - s.Stage : DischargeAt(now);
 			s.Volume = volume;
 			s.Units = setup.StageUnits;
 			s.RightDigits = setup.StageRightDigits;
