@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Garvevex.SDRComm;
@@ -116,6 +117,51 @@ namespace Garvevex.SDRComm.Tests
 			Call(form, "OnTimer", null, EventArgs.Empty);
 			Assert.Equal("Lower Ditch", Text("textStationName2"));
 			Assert.Equal("42", Text("textWDID"));
+		}
+
+		[Fact]
+		public void DataListFromADownload()
+		{
+			Assert.True(core.FetchStatus());
+			Assert.True(core.SetGateControl(true));
+			// As UpdateDataPage sets it up, the dialog's timer steps called in turn.
+			DownloadDlg dlg = new DownloadDlg(core);
+			dlg.Span = EDownloadSpans.NumberOfDays;
+			dlg.StartTime = DateTime.Now - core.Status.TimeDelta - TimeSpan.FromHours(12);
+			dlg.RealDownload = false;
+			dlg.Content = EDownloadContents.LevelAndDischargeMeasurements;
+			dlg.ExportToCSV = false;
+			dlg.ConvertToLogEntryCollection = true;
+			for (int i = 0; i < 400 && dlg.DialogResult != DialogResult.OK; i++)
+			{
+				Call(dlg, "TimerEventProcessor", null, EventArgs.Empty);
+				System.Threading.Thread.Sleep(10);
+			}
+			Assert.Equal(DialogResult.OK, dlg.DialogResult);
+			Assert.True(dlg.Connected);
+
+			form.GetType().GetField("logEntries", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, dlg.LogEntries);
+			ComboBox view = Get<ComboBox>(form, "cbViewData");
+			ListView list = Get<ListView>(form, "listViewData");
+			view.SelectedIndex = 1;
+			Assert.Equal("Gate Control On", list.Items.Cast<ListViewItem>().Single().Text);
+			view.SelectedIndex = 7;
+			Assert.InRange(list.Items.Count, 47, 49);
+			Assert.All(list.Items.Cast<ListViewItem>(), item => Assert.Equal("Battery Voltage", item.Text));
+			view.SelectedIndex = 2;
+			Assert.Equal(dlg.LogEntries.Count, list.Items.Count);
+
+			// Sorted by the value column, the time breaking ties.
+			view.SelectedIndex = 3;
+			Assert.NotEqual(IntPtr.Zero, list.Handle);
+			Call(form, "OnDataColumnClick", list, new ColumnClickEventArgs(1));
+			DateTime[] times = list.Items.Cast<ListViewItem>().Select(item => dlg.LogEntries.Item((int)item.Tag).Time).ToArray();
+			double[] values = list.Items.Cast<ListViewItem>().Select(item => dlg.LogEntries.Item((int)item.Tag).Reading).ToArray();
+			Assert.Equal(values.OrderBy(v => v), values);
+			Assert.NotEqual(times.OrderBy(t => t), times);
+			Call(form, "OnDataColumnClick", list, new ColumnClickEventArgs(3));
+			times = list.Items.Cast<ListViewItem>().Select(item => dlg.LogEntries.Item((int)item.Tag).Time).ToArray();
+			Assert.Equal(times.OrderBy(t => t), times);
 		}
 
 		[Fact]
