@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Text;
@@ -336,6 +337,7 @@ namespace Garvevex.SDRComm
 		private bool Exchange(ECommands command, byte[] payload, out byte[] reply)
 		{
 			bool result = port.Request((byte)command, payload, out reply);
+			Trace.WriteLine(command + (result ? ": answered." : ": no answer."));
 			Report(result);
 			return result;
 		}

@@ -421,7 +421,7 @@ namespace Garvevex.SDRCommPC
 		{
 			// Key value 83 is S. Ctrl+S pressed twice in a row toggles the diagnostics tab; any
 			// other key in between resets the count.
-			if (e.Control && e.KeyValue == 83)
+			if (e.Control && (int)e.KeyCode == 83)
 			{
 				if (detectedFirstPress)
 				{

@@ -49,7 +49,7 @@ namespace Garvevex.SDRComm.Tests
 
 		internal static object Call(object o, string method, params object[] args)
 		{
-			return o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+			return o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly).Invoke(o, args);
 		}
 
 		private string Text(string control)
@@ -162,6 +162,32 @@ namespace Garvevex.SDRComm.Tests
 			Call(form, "OnDataColumnClick", list, new ColumnClickEventArgs(3));
 			times = list.Items.Cast<ListViewItem>().Select(item => dlg.LogEntries.Item((int)item.Tag).Time).ToArray();
 			Assert.Equal(times.OrderBy(t => t), times);
+		}
+
+		[Fact]
+		public void DebugTabAfterCtrlSTwice()
+		{
+			Call(form, "UpdateStatusFields");
+			TabControl tabs = Get<TabControl>(form, "tabControl1");
+			TabPage debug = Get<TabPage>(form, "tabDebug");
+			Assert.DoesNotContain(debug, tabs.TabPages.Cast<TabPage>());
+			byte[] reply;
+			core.Port.Request(0x7E, null, out reply);
+
+			KeyEventArgs ctrlS = new KeyEventArgs(Keys.Control | Keys.S);
+			Call(form, "OnKeyDown", tabs, ctrlS);
+			Call(form, "OnKeyDown", tabs, ctrlS);
+			Assert.Contains(debug, tabs.TabPages.Cast<TabPage>());
+			Assert.Same(debug, tabs.SelectedTab);
+			Call(form, "OnBtnGetAsserts", null, EventArgs.Empty);
+			Assert.Contains("Unknown command 126", Text("textAsserts"));
+
+			Call(form, "OnKeyDown", tabs, ctrlS);
+			Call(form, "OnKeyDown", tabs, new KeyEventArgs(Keys.A));
+			Call(form, "OnKeyDown", tabs, ctrlS);
+			Assert.Contains(debug, tabs.TabPages.Cast<TabPage>());
+			Call(form, "OnKeyDown", tabs, ctrlS);
+			Assert.DoesNotContain(debug, tabs.TabPages.Cast<TabPage>());
 		}
 
 		[Fact]
