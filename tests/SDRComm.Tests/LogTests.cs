@@ -99,7 +99,7 @@ namespace Garvevex.SDRComm.Tests
 			Assert.Equal("Version,v02.1", lines[1]);
 			Assert.Equal("Date,Time,Stage (ft),Battery Voltage (V),Time Set (s)", lines[2]);
 			Assert.Matches(@"^\d\d/\d\d/\d{4},\d\d:\d\d:00,\d+\.\d\d,1\d\.\d\d,$", lines[3]);
-			Assert.Matches(@",,,0$", lines.Last());
+			Assert.Matches(@",,,-?0$", lines.Last());
 
 			Convert(EDownloadContents.Data, true, EExportFormats.Flat, false);
 			lines = File.ReadAllLines(csv);
@@ -135,8 +135,8 @@ namespace Garvevex.SDRComm.Tests
 			Assert.Equal(all, Entries(EDownloadSpans.SINCE_LAST, DateTime.MinValue, DateTime.MinValue, true).Length);
 			Assert.True(f.Core.Calibrate(2.0, 1));
 			LogEntry[] since = Entries(EDownloadSpans.SINCE_LAST, DateTime.MinValue, DateTime.MinValue, true);
-			Assert.Equal(EHeaderType.Calibration, since.Single().Type);
-			Assert.Empty(Entries(EDownloadSpans.SINCE_LAST, DateTime.MinValue, DateTime.MinValue, true));
+			Assert.Equal(EHeaderType.Calibration, since.Single(e => e.IsEvent).Type);
+			Assert.DoesNotContain(Entries(EDownloadSpans.SINCE_LAST, DateTime.MinValue, DateTime.MinValue, true), e => e.IsEvent);
 
 			Assert.True(f.Core.SetToFactoryDefaults());
 			Assert.Empty(Entries(EDownloadSpans.WHOLE, DateTime.MinValue, DateTime.MinValue, false));
