@@ -9,6 +9,24 @@ namespace Garvevex.SDRComm
 	/// </summary>
 	internal static class Layout
 	{
+		/// <summary>
+		/// The bytes that a layout's list of calls writes.
+		/// </summary>
+		public static byte[] Write(Action<BinaryWriter, BinaryReader> transfer)
+		{
+			MemoryStream ms = new MemoryStream();
+			transfer(new BinaryWriter(ms), null);
+			return ms.ToArray();
+		}
+
+		/// <summary>
+		/// Reads data through a layout's list of calls.
+		/// </summary>
+		public static void Read(Action<BinaryWriter, BinaryReader> transfer, byte[] data)
+		{
+			transfer(null, new BinaryReader(new MemoryStream(data)));
+		}
+
 		public static void Bool(BinaryWriter w, BinaryReader r, ref bool v)
 		{
 			if (w != null) w.Write(v); else v = r.ReadBoolean();

@@ -80,14 +80,12 @@ namespace Garvevex.SDRComm
 
 		public byte[] ToBytes()
 		{
-			MemoryStream ms = new MemoryStream();
-			Transfer(new BinaryWriter(ms), null);
-			return ms.ToArray();
+			return Layout.Write(Transfer);
 		}
 
 		public void FromBytes(byte[] data)
 		{
-			Transfer(null, new BinaryReader(new MemoryStream(data)));
+			Layout.Read(Transfer, data);
 		}
 
 		/// <summary>

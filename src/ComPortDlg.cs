@@ -3,6 +3,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.IO.Ports;
 using System.Windows.Forms;
+using Garvevex.SerialComm;
 
 namespace Garvevex.SDRCommPC
 {
@@ -13,7 +14,6 @@ namespace Garvevex.SDRCommPC
 	/// </summary>
 	public class ComPortDlg : System.Windows.Forms.Form
 	{
-		private const string TcpIp = "TCP/IP";
 
 		public System.Windows.Forms.ComboBox cbComPort;
 		public System.Windows.Forms.ComboBox cbIPAddress;
@@ -48,7 +48,7 @@ namespace Garvevex.SDRCommPC
 			Array.Sort(portNames);
 			foreach (string name in portNames)
 				cbComPort.Items.Add(name);
-			cbComPort.Items.Add(TcpIp);
+			cbComPort.Items.Add(Port.TcpIpPortName);
 
 			UpdateTcpIpControls();
 		}
@@ -186,7 +186,7 @@ namespace Garvevex.SDRCommPC
 		/// </summary>
 		private void UpdateTcpIpControls()
 		{
-			bool tcpIp = (cbComPort.Text == TcpIp);
+			bool tcpIp = (cbComPort.Text == Port.TcpIpPortName);
 
 			labelIPAddress.Enabled = tcpIp;
 			cbIPAddress.Enabled = tcpIp;
