@@ -47,6 +47,11 @@ namespace Garvevex.SDRComm.Tests
 			return (T)o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 		}
 
+		private static void Set(object o, string field, object value)
+		{
+			o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(o, value);
+		}
+
 		internal static object Call(object o, string method, params object[] args)
 		{
 			return o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly).Invoke(o, args);
@@ -140,7 +145,7 @@ namespace Garvevex.SDRComm.Tests
 			Assert.Equal(DialogResult.OK, dlg.DialogResult);
 			Assert.True(dlg.Connected);
 
-			form.GetType().GetField("logEntries", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, dlg.LogEntries);
+			Set(form, "logEntries", dlg.LogEntries);
 			ComboBox view = Get<ComboBox>(form, "cbViewData");
 			ListView list = Get<ListView>(form, "listViewData");
 			view.SelectedIndex = 1;
@@ -188,6 +193,28 @@ namespace Garvevex.SDRComm.Tests
 			Assert.Contains(debug, tabs.TabPages.Cast<TabPage>());
 			Call(form, "OnKeyDown", tabs, ctrlS);
 			Assert.DoesNotContain(debug, tabs.TabPages.Cast<TabPage>());
+		}
+
+		[Fact]
+		public void DebugTabStaysSelectedWhenItsButtonHasTheFocus()
+		{
+			// Shown, so that a button can take the focus; the load connects anew, so the core is
+			// pointed at the stand-in again afterwards.
+			form.Show();
+			Set(form, "quitBackgroundUpdate", true);
+			core.PortName = "TCP/IP";
+			core.IPPort = server.Port;
+			Assert.True(core.AppInit());
+			TabControl tabs = Get<TabControl>(form, "tabControl1");
+			TabPage debug = Get<TabPage>(form, "tabDebug");
+			KeyEventArgs ctrlS = new KeyEventArgs(Keys.Control | Keys.S);
+			Call(form, "OnKeyDown", tabs, ctrlS);
+			Call(form, "OnKeyDown", tabs, ctrlS);
+			Assert.True(Get<Button>(form, "btnSetToFactoryDefaults").Focus());
+
+			Assert.True(core.SetToFactoryDefaults());
+			Call(form, "UpdateStatusFields");
+			Assert.Same(debug, tabs.SelectedTab);
 		}
 
 		[Fact]
