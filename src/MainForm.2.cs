@@ -502,10 +502,10 @@ namespace Garvevex.SDRCommPC
 			}
 		
 			TabPage currTab = tabControl1.SelectedTab;
-			// Under Mono, removing the page that holds the focus moves the focus to the tab control
-			// before its selected index is brought up to date, so the focus goes there first.
-			if (currTab != null && currTab.ContainsFocus)
-				tabControl1.Focus();
+			// Under Mono, removing the page that holds the active control makes the tab control
+			// active before its selected index is brought up to date, so it is made active first.
+			if (currTab != null && currTab.Contains(ActiveControl))
+				ActiveControl = tabControl1;
 
 			//change things around
 			if (tabControl1.TabPages.Contains(tabDebug))
