@@ -29,6 +29,10 @@ namespace Garvevex.SerialComm
 		private TcpClient tcpClient;
 		private Stream stream;
 		private readonly object exchangeLock = new object();
+		/// <summary>
+		/// A TCP connection whose last exchange failed; the next request opens it again.
+		/// </summary>
+		private bool dropped;
 
 		public bool IsOpen
 		{
@@ -121,6 +125,7 @@ namespace Garvevex.SerialComm
 				stream = null;
 				serialPort = null;
 				tcpClient = null;
+				dropped = false;
 			}
 		}
 
@@ -133,6 +138,10 @@ namespace Garvevex.SerialComm
 			reply = null;
 			lock (exchangeLock)
 			{
+				// A TCP connection that the other end closed or that failed is opened again to the
+				// same address and port, once for each request.
+				if (dropped || (tcpClient != null && !DSRState))
+					dropped = !Open();
 				if (stream == null)
 					return false;
 				try
@@ -158,6 +167,7 @@ namespace Garvevex.SerialComm
 				}
 				catch (Exception)
 				{
+					dropped = tcpClient != null;
 					reply = null;
 					return false;
 				}

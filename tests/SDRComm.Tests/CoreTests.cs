@@ -280,7 +280,7 @@ namespace Garvevex.SDRComm.Tests
 		}
 
 		[Fact]
-		public void DroppedConnectionClearsDSR()
+		public void DroppedConnectionClearsDSRAndIsOpenedAgain()
 		{
 			DeviceFixture f = new DeviceFixture();
 			Assert.True(f.Core.AppInit());
@@ -290,6 +290,13 @@ namespace Garvevex.SDRComm.Tests
 				Thread.Sleep(50);
 			Assert.False(f.Core.Port.DSRState);
 			Assert.False(f.Core.FetchStatus());
+
+			// The device comes back on the same port: the next request connects again.
+			DeviceServer again = new DeviceServer(new Device(0x24, EDeviceTypes.Stage, true), f.Core.IPPort);
+			again.Start();
+			Assert.True(f.Core.FetchStatus());
+			Assert.True(f.Core.Port.DSRState);
+			again.Stop();
 			f.Dispose();
 		}
 	}
