@@ -23,10 +23,10 @@ namespace Garvevex.SDRComm
 			{
 				case EHeaderType.Sdr_DischargeMeasurement:
 				case EHeaderType.Sdr_DischargeDailyMeasurement:
-					units = feet ? "cfs" : "cms";
+					units = feet ? "CFS" : "CMS";
 					break;
 				case EHeaderType.Sdr_DischargeVolumeMeasurement:
-					units = feet ? "AF" : "m3";
+					units = feet ? "AF" : "TCM";
 					break;
 				case EHeaderType.Sdr_BatteryVoltageMeasurement:
 					units = "V";

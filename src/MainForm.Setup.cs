@@ -83,7 +83,7 @@ namespace Garvevex.SDRCommPC
                 }
             }
 
-            // A radar sensor cannot have its stage set from here. The second button also requires
+            // An Analog_Sdi_12 sensor cannot have its stage set from here. The second button also requires
             // the secondary sensor to be enabled.
             btnSetStage.Enabled = ( sdrCore.Setup.SensorType != ESensorTypes.Analog_Sdi_12 );
             btnSetStage2.Enabled = ( sdrCore.Setup.SecondarySensorEnable && sdrCore.Setup.SensorType2 != ESensorTypes.Analog_Sdi_12 );
@@ -596,9 +596,9 @@ namespace Garvevex.SDRCommPC
                 setup.GateWidth = Convert.ToSingle( textGateWidth.Text );
                 setup.MaxGateHeight = Convert.ToSingle( textMaxGateHeight.Text );
                 setup.GateControlFailureAction = (EGateControlFailureActions)(ushort)cbGateFailureAction.SelectedIndex;
-                // Without the analog option, the sensor dialog's second entry stands for the radar
+                // Without the analog option, the sensor dialog's second entry stands for the SDI-12
                 // sensor instead of the enum value at that index. This remaps it so the device
-                // receives Radar_SR50.
+                // receives Analog_Sdi_12.
                 if ( sdrCore.Status.AnalogOption == false
                   && sensor1Dlg.cbSensorType.SelectedIndex == 1 )
                     setup.SensorType = ESensorTypes.Analog_Sdi_12;
@@ -617,7 +617,7 @@ namespace Garvevex.SDRCommPC
                 setup.SDISensorCommand = sensor1Dlg.textSDICommand.Text;
                 // Same 8-bit cast as the startup gate height. An entry of 256 becomes 0.
                 setup.SDISensorParam = (byte)Convert.ToInt32( sensor1Dlg.textSDIParam.Text );
-                // Same remapping of index 1 to Radar_SR50 for the second sensor when the analog
+                // Same remapping of index 1 to Analog_Sdi_12 for the second sensor when the analog
                 // option is absent.
                 if ( sdrCore.Status.AnalogOption == false
                   && sensor2Dlg.cbSensorType.SelectedIndex == 1 )

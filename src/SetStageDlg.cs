@@ -32,7 +32,7 @@ namespace Garvevex.SDRCommPC
 			textCurrentStage.Text = initialValue.ToString(format);
 
             // The prompt and button text depend on the device type and sensor. Any type other than
-            // FLOAT or BUBBLER asks for the distance to the water.
+            // Stage or ADTS asks for the distance to the water.
             switch (sdrCore.Status.DeviceType)
 			{
 				case EDeviceTypes.Stage:

@@ -1,7 +1,7 @@
 // Stand-in for the third-party graph control that GraphDlg places (Mooseworks.GI.Graph),
 // written from its callers. These are the setting objects GraphDlg hands to the graph, with
 // the constructor argument lists its designer code uses. Settings that the graph does not
-// draw are kept as plain values.
+// draw are taken and not kept.
 
 using System;
 using System.Drawing;
@@ -27,49 +27,27 @@ namespace Mooseworks.GI
 	{
 		public BorderStyle Style;
 		public Color LineColor;
-		public Color BackColor;
 		public short Width;
 
 		public Border(BorderStyle style, Color lineColor, Color backColor, short width)
 		{
 			Style = style;
 			LineColor = lineColor;
-			BackColor = backColor;
 			Width = width;
 		}
 	}
 
 	public class Legend
 	{
-		public bool Visible;
-		public Font Font;
-		public Color TextColor;
-		public Color BackColor;
-		public LegendPlacement Placement;
-		public LegendSymbol Symbol;
-
 		public Legend(bool visible, Font font, Color textColor, Color backColor, LegendPlacement placement, LegendSymbol symbol)
 		{
-			Visible = visible;
-			Font = font;
-			TextColor = textColor;
-			BackColor = backColor;
-			Placement = placement;
-			Symbol = symbol;
 		}
 	}
 
 	public class Grid
 	{
-		public bool Horizontal;
-		public bool Vertical;
-		public Color Color;
-
 		public Grid(bool horizontal, bool vertical, Color color)
 		{
-			Horizontal = horizontal;
-			Vertical = vertical;
-			Color = color;
 		}
 	}
 
@@ -105,21 +83,15 @@ namespace Mooseworks.GI
 
 		public Color Color;
 		public bool Visible;
-		public string Label;
 		/// <summary>Pen width in pixels; 0 draws the thinnest line.</summary>
 		public int LineWidth;
-		public Symbol Symbol;
-		public object Tag;
 
 		public Plot(Color color, bool visible, PlotType plotType, string label, int lineWidth, Symbol symbol, object tag)
 		{
 			Color = color;
 			Visible = visible;
 			this.plotType = plotType;
-			Label = label;
 			LineWidth = lineWidth;
-			Symbol = symbol;
-			Tag = tag;
 		}
 
 		public PlotType PlotType
@@ -130,8 +102,8 @@ namespace Mooseworks.GI
 	}
 
 	/// <summary>
-	/// What the x and y axes share: the fixed range used when auto scaling is off, tick
-	/// counts, colours, fonts and the label format.
+	/// What the x and y axes share: the fixed range used when auto scaling is off, the tick
+	/// count, colours, the label font and the label format.
 	/// </summary>
 	public abstract class Axis : GraphPart
 	{
@@ -141,18 +113,11 @@ namespace Mooseworks.GI
 
 		public DateTime MinDate;
 		public DateTime MaxDate;
-		public int MinorTickCount;
-		public Color HighlightColor;
 		public Color LineColor;
 		public Color LabelColor;
-		public Color CaptionColor;
 		public Font LabelFont;
-		public Font CaptionFont;
-		public int LineWidth;
-		public string Caption;
 		/// <summary>Format string for date labels.</summary>
 		public string DateFormat;
-		public AxisType AxisType;
 		public bool Visible;
 
 		protected Axis(double minValue, double maxValue, DateTime minDate, DateTime maxDate,
@@ -165,18 +130,11 @@ namespace Mooseworks.GI
 			MinDate = minDate;
 			MaxDate = maxDate;
 			this.majorTickCount = majorTickCount;
-			MinorTickCount = minorTickCount;
-			HighlightColor = highlightColor;
 			LineColor = lineColor;
 			LabelColor = labelColor;
-			CaptionColor = captionColor;
 			LabelFont = labelFont;
-			CaptionFont = captionFont;
-			LineWidth = lineWidth;
-			Caption = caption;
 			DateFormat = dateFormat;
 			this.labelFormat = labelFormat;
-			AxisType = axisType;
 			Visible = visible;
 		}
 
@@ -208,11 +166,11 @@ namespace Mooseworks.GI
 		}
 	}
 
+	/// <summary>
+	/// The x axis, always drawn along the bottom.
+	/// </summary>
 	public class XAxis : Axis
 	{
-		/// <summary>Axis along the top instead of the bottom (not drawn; always at the bottom).</summary>
-		public bool AtTop;
-
 		public XAxis(double minValue, double maxValue, DateTime minDate, DateTime maxDate,
 			int majorTickCount, int minorTickCount, Color highlightColor, Color lineColor,
 			Color labelColor, Color captionColor, Font labelFont, Font captionFont, int lineWidth,
@@ -222,14 +180,11 @@ namespace Mooseworks.GI
 				lineColor, labelColor, captionColor, labelFont, captionFont, lineWidth, caption, dateFormat,
 				labelFormat, axisType, visible)
 		{
-			AtTop = atTop;
 		}
 	}
 
 	public class YAxis : Axis
 	{
-		public AxisPlacement Placement;
-
 		public YAxis(double minValue, double maxValue, DateTime minDate, DateTime maxDate,
 			int majorTickCount, int minorTickCount, Color highlightColor, Color lineColor,
 			Color labelColor, Color captionColor, Font labelFont, Font captionFont, int lineWidth,
@@ -239,21 +194,13 @@ namespace Mooseworks.GI
 				lineColor, labelColor, captionColor, labelFont, captionFont, lineWidth, caption, dateFormat,
 				labelFormat, axisType, visible)
 		{
-			Placement = placement;
 		}
 	}
 
 	public class AxisScrollbar
 	{
-		public ScrollMode Mode;
-		public double Minimum;
-		public double Maximum;
-
 		public AxisScrollbar(ScrollMode mode, double minimum, double maximum)
 		{
-			Mode = mode;
-			Minimum = minimum;
-			Maximum = maximum;
 		}
 	}
 }

@@ -32,7 +32,6 @@ namespace Garvevex.SdrDevice
 		private List<float[]> ratingTable = new List<float[]>();
 		private List<string> asserts = new List<string>();
 		private EOperatingMode mode = EOperatingMode.OperationalMode;
-		private string password = "SDR";
 		private byte[] upgradeImage;
 		private string upgradeInfo = "";
 
@@ -67,11 +66,6 @@ namespace Garvevex.SdrDevice
 		public double Volume
 		{
 			get { return volume; }
-		}
-
-		public DeviceLog Log
-		{
-			get { return log; }
 		}
 
 		/// <summary>
@@ -177,7 +171,6 @@ namespace Garvevex.SdrDevice
 					log.Erase();
 					return ok;
 				case ECommands.ResetPassword:
-					password = "";
 					return ok;
 				case ECommands.Calibrate:
 					int sensor = r.ReadByte();
@@ -296,7 +289,8 @@ namespace Garvevex.SdrDevice
 			DateTime now = Now;
 			if (now > lastAdvance)
 			{
-				volume += DischargeAt(now) * (now - lastAdvance).TotalSeconds / 43560;
+				// Acre-feet from cubic feet, or thousands of cubic metres from cubic metres.
+				volume += DischargeAt(now) * (now - lastAdvance).TotalSeconds / (setup.StageUnits == EStageUnits.Feet ? 43560 : 1000);
 				if (gateControl)
 				{
 					double actual = setup.TargetWaterLevel ? StageAt(now, 1) : DischargeAt(now);

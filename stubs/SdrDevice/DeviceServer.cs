@@ -21,11 +21,6 @@ namespace Garvevex.SdrDevice
 			listener = new TcpListener(IPAddress.Loopback, port);
 		}
 
-		public Device Device
-		{
-			get { return device; }
-		}
-
 		public int Port
 		{
 			get { return ((IPEndPoint)listener.LocalEndpoint).Port; }
