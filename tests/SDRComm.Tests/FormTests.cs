@@ -47,11 +47,6 @@ namespace Garvevex.SDRComm.Tests
 			return (T)o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 		}
 
-		private static void Set(object o, string field, object value)
-		{
-			o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(o, value);
-		}
-
 		internal static object Call(object o, string method, params object[] args)
 		{
 			return o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly).Invoke(o, args);
@@ -145,7 +140,7 @@ namespace Garvevex.SDRComm.Tests
 			Assert.Equal(DialogResult.OK, dlg.DialogResult);
 			Assert.True(dlg.Connected);
 
-			Set(form, "logEntries", dlg.LogEntries);
+			form.GetType().GetField("logEntries", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, dlg.LogEntries);
 			ComboBox view = Get<ComboBox>(form, "cbViewData");
 			ListView list = Get<ListView>(form, "listViewData");
 			view.SelectedIndex = 1;
@@ -198,13 +193,10 @@ namespace Garvevex.SDRComm.Tests
 		[Fact]
 		public void DebugTabStaysSelectedWhenItsButtonHasTheFocus()
 		{
-			// Shown, so that a button can take the focus; the load connects anew, so the core is
-			// pointed at the stand-in again afterwards.
+			// Shown, so that a button can take the focus, without the load's connection from the
+			// saved settings.
+			form.Load -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), form, "OnLoad");
 			form.Show();
-			Set(form, "quitBackgroundUpdate", true);
-			core.PortName = "TCP/IP";
-			core.IPPort = server.Port;
-			Assert.True(core.AppInit());
 			TabControl tabs = Get<TabControl>(form, "tabControl1");
 			TabPage debug = Get<TabPage>(form, "tabDebug");
 			KeyEventArgs ctrlS = new KeyEventArgs(Keys.Control | Keys.S);
