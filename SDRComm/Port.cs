@@ -30,7 +30,7 @@ namespace Garvevex.SerialComm
 		private Stream stream;
 		private readonly object exchangeLock = new object();
 		/// <summary>
-		/// A TCP connection whose last exchange failed; the next request opens it again.
+		/// A TCP connection whose last exchange or reopening failed; the next request opens it again.
 		/// </summary>
 		private bool dropped;
 

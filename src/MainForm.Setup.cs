@@ -83,8 +83,8 @@ namespace Garvevex.SDRCommPC
                 }
             }
 
-            // An Analog_Sdi_12 sensor cannot have its stage set from here. The second button also requires
-            // the secondary sensor to be enabled.
+            // An Analog_Sdi_12 sensor cannot have its stage set from here. The second button also
+            // requires the secondary sensor to be enabled.
             btnSetStage.Enabled = ( sdrCore.Setup.SensorType != ESensorTypes.Analog_Sdi_12 );
             btnSetStage2.Enabled = ( sdrCore.Setup.SecondarySensorEnable && sdrCore.Setup.SensorType2 != ESensorTypes.Analog_Sdi_12 );
 
