@@ -207,6 +207,11 @@ namespace Garvevex.SDRCommPC
       // Both workers are cancelled whichever step was running.
       downloader.Cancel();
       converter.Cancel();
+      // The temp file of a converted download is deleted; a failed delete is ignored.
+      if (ExportToCSV || ConvertToLogEntryCollection)
+      {
+        try { File.Delete(downloader.FileName); } catch { }
+      }
 
       Cursor.Current = Cursors.Default;	// restore cursor
 
@@ -239,9 +244,13 @@ namespace Garvevex.SDRCommPC
         // The raw download goes to a temp file, which is deleted after conversion.
         downloader.FileName = System.IO.Path.GetTempFileName();
 
-        // Without CSV export, the raw download is written straight to FileName.
-        if (!ExportToCSV)			// if not exporting to csv, the downloadfilename is the export file name
+        // Without CSV export or conversion, the raw download is written straight to FileName,
+        // and the temp file isn't needed. A converted download stays in the temp file.
+        if (!ExportToCSV && !ConvertToLogEntryCollection)
+        {
+          File.Delete(downloader.FileName);
           downloader.FileName = FileName;
+        }
 
         downloader.Span = Span;
         downloader.StartTime = StartTime;

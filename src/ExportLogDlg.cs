@@ -169,6 +169,8 @@ namespace Garvevex.SDRCommPC
 
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing && components != null)
+				components.Dispose();
 			base.Dispose(disposing);
 		}
 
@@ -564,7 +566,7 @@ namespace Garvevex.SDRCommPC
 			if (sdrCore.GetVersion(ref str))
 			{
 				int index = str.IndexOf("Version ");
-				if (index>-1 && str.Length >= index+11)
+				if (index>-1 && str.Length >= index+12)
 				{
 					//---if this is a v10, the string is "Version 10.xxxx"
 					//	while if it is not v10 it is "Version v9.xxx"

@@ -213,8 +213,10 @@ namespace Garvevex.SDRCommPC
 			gr.XAxis.MajorTickCount = 1;
 			gr.XAxis.LabelFormat = Mooseworks.GI.LabelFormat.Simple;
 			gr.Plots[0].PlotType = Mooseworks.GI.PlotType.Line;
-			// This needs at least one series in the list. Setting the index also raises
-			// OnSeriesChange.
+			// Without a series the label tells that the graph is empty. Setting the index also
+			// raises OnSeriesChange.
+			if (cbSeries.Items.Count == 0)
+				return;
 			cbSeries.SelectedIndex = 0;
 
 			BuildGraph();

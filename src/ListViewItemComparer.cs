@@ -33,11 +33,11 @@ namespace Garvevex.SDRCommPC
 		public int Compare(object x, object y)
 		{
 			int result = 0;
-			// A blank cell in the sort column compares equal to every row, so such rows get no
-			// order from this column.
+			// A blank cell in the sort column sorts before every filled one, and blank cells
+			// compare equal.
 			if (((ListViewItem)x).SubItems[col].Text == "" ||
 				((ListViewItem)y).SubItems[col].Text == "")
-				return 0;
+				return String.Compare(((ListViewItem)x).SubItems[col].Text, ((ListViewItem)y).SubItems[col].Text);
 
 			// Each item's Tag must hold its int index into the log entry collection; any other Tag
 			// makes this cast throw.

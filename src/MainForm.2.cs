@@ -97,11 +97,13 @@ namespace Garvevex.SDRCommPC
 				sdrCore.Close();
 				sdrCore.PortName = dlg.cbComPort.Text;
 				sdrCore.IPAddress = dlg.cbIPAddress.Text;
-				// Convert.ToInt32 throws on non-numeric text before the port is reopened. The old
-				// connection is already closed at this point and the inhibit flag stays set.
-				sdrCore.IPPort = Convert.ToInt32(dlg.textPort.Text);
+				// A port that isn't a number fails like a connection that can't be made.
+				int ipPort;
+				bool portOk = int.TryParse(dlg.textPort.Text, out ipPort);
+				if (portOk)
+					sdrCore.IPPort = ipPort;
 
-				if (!sdrCore.Open() || !sdrCore.SayHello())
+				if (!portOk || !sdrCore.Open() || !sdrCore.SayHello())
 				{
 					MessageBox.Show("Failed communicating with device. Please check comm settings and connections.",
 						"SDRComm",

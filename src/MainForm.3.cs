@@ -244,26 +244,29 @@ namespace Garvevex.SDRCommPC
 
 				try
 				{
-					// Create StreamWriter, always overwriting existing file
-					sw = new StreamWriter(ofDlg.FileName, false, System.Text.Encoding.ASCII);
 					float[,] values = null;
 					int numPairs = 0;
 					inhibitPeriodicUpdate = true;
-					// If the read fails, the file is still created or truncated and left empty,
-					// yet the saved message below is shown anyway.
-					if (sdrCore.GetRatingTable(out values, out numPairs))
+					// The table is read before the file is opened, so a failed read leaves the
+					// file as it was.
+					if (!sdrCore.GetRatingTable(out values, out numPairs))
 					{
-						for (int i = 0; i < numPairs; i++)
-							sw.WriteLine("{0}, {1}", values[i, 0], values[i, 1]);
+						inhibitPeriodicUpdate = false;
+						Cursor.Current = Cursors.Default;
+						MessageBox.Show("An error occurred getting the rating table.", "SDRComm", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+						return;
 					}
+					// Create StreamWriter, always overwriting existing file
+					sw = new StreamWriter(ofDlg.FileName, false, System.Text.Encoding.ASCII);
+					for (int i = 0; i < numPairs; i++)
+						sw.WriteLine("{0}, {1}", values[i, 0], values[i, 1]);
 					sw.Flush();
 					sw.Close();
-					// This reset sits inside the try block, so an exception skips it and the flag
-					// stays set.
 					inhibitPeriodicUpdate = false;
 				}
 				catch(Exception ex)
 				{
+					inhibitPeriodicUpdate = false;
 					Cursor.Current = Cursors.Default;
 					MessageBox.Show("An error occurred getting the rating table: " + ex.ToString(), "SDRComm", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					if (sw != null)
@@ -327,10 +330,11 @@ namespace Garvevex.SDRCommPC
 			// Get target value
 			GetValueDlg gdlg = new GetValueDlg();
 			gdlg.labelValue.Text = targetWaterLevel ? "Target level:" : "Target discharge:";
-			gdlg.textValue.Text = targetWaterLevel ? sdrCore.Setup.TargetLevel.ToString() : sdrCore.Setup.TargetDischarge.ToString();
+			// If the value dialog is cancelled, targetValue keeps the current setup value of the
+			// chosen target type.
+			targetValue = targetWaterLevel ? sdrCore.Setup.TargetLevel : sdrCore.Setup.TargetDischarge;
+			gdlg.textValue.Text = targetValue.ToString();
 			dr = gdlg.ShowDialog();
-			// If the value dialog is cancelled, targetValue keeps the current setup value for the
-			// originally stored target type, even if the user just chose the other type.
 			if ( dr == DialogResult.OK)
 			{
 				try
@@ -417,7 +421,9 @@ namespace Garvevex.SDRCommPC
 			{
 				stopAtTime = false;
 			}
-			// Get repeat daily
+			// Get repeat daily; only a schedule with a stop time is asked, and any other repeats
+			// no more.
+			repeatDaily = scheduled && stopAtTime;
 			if (scheduled)
 			{
 				if (stopAtTime)
@@ -441,10 +447,11 @@ namespace Garvevex.SDRCommPC
 				// rather than PC time.
 				DateTime now = DateTime.Now - sdrCore.Status.TimeDelta;
 				
-				// This window check assumes start comes before stop on the same day. For a span
-				// past midnight, such as 22:00 to 06:00, it is never true and the user is not
-				// asked.
-				if ((now.TimeOfDay > startTimeOfDay) && (now.TimeOfDay < stopTimeOfDay))
+				// A window past midnight, such as 22:00 to 06:00, holds the times after its start
+				// or before its stop.
+				if (startTimeOfDay < stopTimeOfDay ?
+					(now.TimeOfDay > startTimeOfDay) && (now.TimeOfDay < stopTimeOfDay) :
+					(now.TimeOfDay > startTimeOfDay) || (now.TimeOfDay < stopTimeOfDay))
 				{
 					dr = MessageBox.Show("Would you like to start now? (\"No\" waits till tomorrow)",
 									  "SDRComm", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
@@ -814,7 +821,8 @@ namespace Garvevex.SDRCommPC
 			else
 			{
 				StartEventLogging();
-				btnEnableEventLogging.Text = "Disable Event Logging";
+				if (eventLoggingEnabled)
+					btnEnableEventLogging.Text = "Disable Event Logging";
 			}
 		}
 

@@ -41,7 +41,8 @@ namespace Garvevex.SDRCommPC
                 btnModifyGateControl.Enabled = true;
                 btnMoveGate.Enabled = true;
                 // Mirrors OnClick. Gate width is editable only while the gate area is not fixed.
-                textGateWidth.Enabled = !checkGateAreaFixed.Checked;
+                // The check box is set from the setup further down, so the setup is read here.
+                textGateWidth.Enabled = !sdrCore.Setup.FixedGateArea;
                 // Resetting delivered volume is offered only from setup version 0x23 on.
                 btnResetVolDelivered.Enabled = ( sdrCore.Setup.Version >= 0x23 );
             }

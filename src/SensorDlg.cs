@@ -725,7 +725,7 @@ namespace Garvevex.SDRCommPC
 
 		private void OnChangeWheelSize(object sender, EventArgs e)
 		{
-			this.textWheelCircumference.Enabled = this.cbWheelSize.SelectedIndex >= 3;
+			this.textWheelCircumference.Enabled = this.cbWheelSize.Enabled && this.cbWheelSize.SelectedIndex >= 3;
 		}
 	}
 }

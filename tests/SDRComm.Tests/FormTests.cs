@@ -96,6 +96,15 @@ namespace Garvevex.SDRComm.Tests
 			Assert.True(core.UpdateSetupFromDevice());
 			Assert.Equal("Upper Ditch", core.Setup.StationName);
 			Assert.True(Get<bool>(form, "setupInSync"));
+
+			// A fixed gate area locks the gate width, the first time an ADTS setup is shown.
+			Setup s = new Setup();
+			s.DeviceType = EDeviceTypes.ADTS;
+			s.FixedGateArea = true;
+			Assert.True(core.SendSetup(s));
+			Assert.True(core.UpdateSetupFromDevice());
+			Call(form, "UpdateSetupFields");
+			Assert.False(Get<Control>(form, "textGateWidth").Enabled);
 		}
 
 		[Fact]
@@ -132,6 +141,8 @@ namespace Garvevex.SDRComm.Tests
 			dlg.Content = EDownloadContents.LevelAndDischargeMeasurements;
 			dlg.ExportToCSV = false;
 			dlg.ConvertToLogEntryCollection = true;
+			dlg.FileName = System.IO.Path.GetTempFileName();
+			System.IO.File.WriteAllText(dlg.FileName, "kept");
 			for (int i = 0; i < 400 && dlg.DialogResult != DialogResult.OK; i++)
 			{
 				Call(dlg, "TimerEventProcessor", null, EventArgs.Empty);
@@ -139,6 +150,8 @@ namespace Garvevex.SDRComm.Tests
 			}
 			Assert.Equal(DialogResult.OK, dlg.DialogResult);
 			Assert.True(dlg.Connected);
+			Assert.Equal("kept", System.IO.File.ReadAllText(dlg.FileName));
+			System.IO.File.Delete(dlg.FileName);
 
 			form.GetType().GetField("logEntries", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, dlg.LogEntries);
 			ComboBox view = Get<ComboBox>(form, "cbViewData");
@@ -162,6 +175,16 @@ namespace Garvevex.SDRComm.Tests
 			Call(form, "OnDataColumnClick", list, new ColumnClickEventArgs(3));
 			times = list.Items.Cast<ListViewItem>().Select(item => dlg.LogEntries.Item((int)item.Tag).Time).ToArray();
 			Assert.Equal(times.OrderBy(t => t), times);
+
+			// Events have no value: sorted by value, they come first and the rest stays in order.
+			view.SelectedIndex = 2;
+			Call(form, "OnDataColumnClick", list, new ColumnClickEventArgs(1));
+			LogEntry[] sorted = list.Items.Cast<ListViewItem>().Select(item => dlg.LogEntries.Item((int)item.Tag)).ToArray();
+			Assert.False(sorted.First().HasReading());
+			Assert.Equal(sorted.Where(e => e.HasReading()).Select(e => e.Reading).OrderBy(v => v), sorted.Where(e => e.HasReading()).Select(e => e.Reading));
+
+			// A log without readings opens an empty graph.
+			Call(new GraphDlg(new LogEntryCollection()), "OnFormLoad", null, EventArgs.Empty);
 		}
 
 		[Fact]
