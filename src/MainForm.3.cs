@@ -421,8 +421,8 @@ namespace Garvevex.SDRCommPC
 			{
 				stopAtTime = false;
 			}
-			// Get repeat daily; only a schedule with a stop time is asked, and any other repeats
-			// no more.
+			// Get repeat daily. Only a schedule with a stop time can repeat; the question below
+			// sets it for one.
 			repeatDaily = scheduled && stopAtTime;
 			if (scheduled)
 			{
@@ -449,7 +449,7 @@ namespace Garvevex.SDRCommPC
 				
 				// A window past midnight, such as 22:00 to 06:00, holds the times after its start
 				// or before its stop.
-				if (startTimeOfDay < stopTimeOfDay ?
+				if (startTimeOfDay <= stopTimeOfDay ?
 					(now.TimeOfDay > startTimeOfDay) && (now.TimeOfDay < stopTimeOfDay) :
 					(now.TimeOfDay > startTimeOfDay) || (now.TimeOfDay < stopTimeOfDay))
 				{
