@@ -210,7 +210,13 @@ namespace Garvevex.SDRCommPC
       // The temp file of a converted download is deleted; a failed delete is ignored.
       if (ExportToCSV || ConvertToLogEntryCollection)
       {
-        try { File.Delete(downloader.FileName); } catch { }
+        try
+        {
+          File.Delete(downloader.FileName);
+        }
+        catch
+        {
+        }
       }
 
       Cursor.Current = Cursors.Default;	// restore cursor
