@@ -309,12 +309,12 @@ namespace Garvevex.SDRCommPC
 			// Start from the device's current values, so any prompt the user skips keeps the
 			// existing setting.
 			bool		targetWaterLevel = sdrCore.Setup.TargetWaterLevel;
-			float		targetValue = targetWaterLevel ? sdrCore.Setup.TargetLevel : sdrCore.Setup.TargetDischarge;
+			float		targetValue;
 			bool		scheduled = sdrCore.Setup.AutoStartEnable;
 			TimeSpan	startTimeOfDay = new TimeSpan(sdrCore.Setup.AutoStartTime.Ticks);
 			bool		stopAtTime = sdrCore.Setup.AutoShutoffEnable;
 			TimeSpan	stopTimeOfDay = new TimeSpan(sdrCore.Setup.AutoShutoffTime.Ticks);
-			bool		repeatDaily = sdrCore.Setup.RepeatDaily;
+			bool		repeatDaily;
 			
 			// Get target type
 			dr = MessageBox.Show("Would you like to target Water Level? (\"No\" targets Discharge)",
