@@ -421,9 +421,9 @@ namespace Garvevex.SDRCommPC
 
 		private void OnKeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			// Key value 83 is S. Ctrl+S pressed twice in a row toggles the diagnostics tab; any
-			// other key in between resets the count.
-			if (e.Control && (int)e.KeyCode == 83)
+			// Ctrl+S pressed twice in a row toggles the diagnostics tab; any other key in between
+			// resets the count.
+			if (e.Control && e.KeyCode == Keys.S)
 			{
 				if (detectedFirstPress)
 				{
@@ -850,9 +850,9 @@ namespace Garvevex.SDRCommPC
 				currStage = sdrCore.Status.SecondarySensorReading;
 			}
 			
-			// For device type 1 the dialog is primed with the discharge reading instead of the
-			// stage, even when it was opened for the second sensor.
-			if (sdrCore.Status.DeviceType == (EDeviceTypes)1)
+			// For a discharge device the dialog is primed with the discharge reading instead of
+			// the stage, even when it was opened for the second sensor.
+			if (sdrCore.Status.DeviceType == EDeviceTypes.Discharge)
 			{//we show discharge here
 				currStage = sdrCore.Status.Discharge;
 			}

@@ -231,9 +231,9 @@ namespace Garvevex.SDRCommPC
 
         private void OnDischargeEquationSelectionChange()
         {
-            switch ( cbDischargeEquation.SelectedIndex )
+            switch ( (EDischargeEquations)cbDischargeEquation.SelectedIndex )
             {
-                case 0: // parshall
+                case EDischargeEquations.Parshall:
                     textParshallWidth.Enabled = true;
                     textWeirCoefficient.Enabled = false;
                     textCoefficientA.Enabled = false;
@@ -245,7 +245,7 @@ namespace Garvevex.SDRCommPC
                     gbRatingTable.Enabled = false;
                     break;
 
-                case 1: // weir
+                case EDischargeEquations.Weir:
                     textParshallWidth.Enabled = false;
                     textWeirCoefficient.Enabled = true;
                     textCoefficientA.Enabled = false;
@@ -257,7 +257,7 @@ namespace Garvevex.SDRCommPC
                     gbRatingTable.Enabled = false;
                     break;
 
-                case 2: // linear q
+                case EDischargeEquations.LinearQ:
                     textParshallWidth.Enabled = false;
                     textWeirCoefficient.Enabled = false;
                     textCoefficientA.Enabled = true;
@@ -269,7 +269,7 @@ namespace Garvevex.SDRCommPC
                     gbRatingTable.Enabled = false;
                     break;
 
-                case 3: // orifice
+                case EDischargeEquations.Orifice:
                     textParshallWidth.Enabled = false;
                     textWeirCoefficient.Enabled = false;
                     textCoefficientA.Enabled = false;
@@ -291,7 +291,7 @@ namespace Garvevex.SDRCommPC
                     gbRatingTable.Enabled = false;
                     break;
 
-                case 4: // open channel
+                case EDischargeEquations.OpenChannel:
                     textParshallWidth.Enabled = false;
                     textWeirCoefficient.Enabled = false;
                     textCoefficientA.Enabled = false;

@@ -564,9 +564,9 @@ namespace Garvevex.SDRCommPC
 				currentType = ESensorTypes.Shaft_Encoder;
 				this.cbRotation.Enabled = true;
 				this.cbWheelSize.Enabled = true;
-				// Indices 3 and 4 are the two custom sizes, the only ones that need a typed
+				// The two custom sizes, the last in the list, are the only ones that need a typed
 				// circumference.
-				this.textWheelCircumference.Enabled = this.cbWheelSize.SelectedIndex >= 3;
+				this.textWheelCircumference.Enabled = this.cbWheelSize.SelectedIndex >= (int)EWheelSizes.CustomInches;
 				this.textSlope.Enabled = false;
 				this.textOffset.Enabled = false;
 				this.textWarmup.Enabled = false;
@@ -626,7 +626,7 @@ namespace Garvevex.SDRCommPC
 					this.cbWheelSize.SelectedIndex = wheelSize;
 				// Unlike OnChangeWheelSize, this also requires the wheel combo to be enabled, so
 				// non-encoder types keep the box off.
-				this.textWheelCircumference.Enabled = this.cbWheelSize.Enabled && this.cbWheelSize.SelectedIndex >= 3;
+				this.textWheelCircumference.Enabled = this.cbWheelSize.Enabled && this.cbWheelSize.SelectedIndex >= (int)EWheelSizes.CustomInches;
 
 			}
 			else
@@ -725,7 +725,7 @@ namespace Garvevex.SDRCommPC
 
 		private void OnChangeWheelSize(object sender, EventArgs e)
 		{
-			this.textWheelCircumference.Enabled = this.cbWheelSize.Enabled && this.cbWheelSize.SelectedIndex >= 3;
+			this.textWheelCircumference.Enabled = this.cbWheelSize.Enabled && this.cbWheelSize.SelectedIndex >= (int)EWheelSizes.CustomInches;
 		}
 	}
 }
