@@ -228,10 +228,9 @@ namespace Garvevex.SDRCommPC
 			// Zoom is reset first, so a newly chosen series is always shown in full.
 			gr.ZoomNormal();
 
-			EHeaderType select = EHeaderType.Empty;//EHeaderType is in SDRComm
 			// The list holds EHeaderType values, not the designer's strings, so this cast
 			// relies on the list being rebuilt.
-			select = (EHeaderType)cbSeries.SelectedItem;
+			EHeaderType select = (EHeaderType)cbSeries.SelectedItem;
 
 			gr.Title.Text = select.ToString();
 			int size = 0, i, index = 0;

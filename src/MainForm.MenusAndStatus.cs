@@ -189,7 +189,7 @@ namespace Garvevex.SDRCommPC
 
 			if (DialogResult.OK == deviceSelectDlg.ShowDialog())
 			{
-				EDeviceTypes newType = (EDeviceTypes)(byte)deviceSelectDlg.cbDevice.SelectedIndex;
+				EDeviceTypes newType = (EDeviceTypes)deviceSelectDlg.cbDevice.SelectedIndex;
 
 				if (newType != oldType)
 				{

@@ -311,9 +311,9 @@ namespace Garvevex.SDRCommPC
 			bool		targetWaterLevel = sdrCore.Setup.TargetWaterLevel;
 			float		targetValue;
 			bool		scheduled = sdrCore.Setup.AutoStartEnable;
-			TimeSpan	startTimeOfDay = new TimeSpan(sdrCore.Setup.AutoStartTime.Ticks);
+			TimeSpan	startTimeOfDay = sdrCore.Setup.AutoStartTime;
 			bool		stopAtTime = sdrCore.Setup.AutoShutoffEnable;
-			TimeSpan	stopTimeOfDay = new TimeSpan(sdrCore.Setup.AutoShutoffTime.Ticks);
+			TimeSpan	stopTimeOfDay = sdrCore.Setup.AutoShutoffTime;
 			bool		repeatDaily;
 			
 			// Get target type

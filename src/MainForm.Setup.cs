@@ -325,9 +325,8 @@ namespace Garvevex.SDRCommPC
             {
                 if ( sdrCore.Status.AutoOffEnable )
                 {
-                    // AutoOffTime is stored as an object and must hold a TimeSpan here. Hours and
-                    // minutes are zero-padded, so 7:05 shows as "07:05".
-                    TimeSpan t = (TimeSpan)sdrCore.Status.AutoOffTime;
+                    // Hours and minutes are zero-padded, so 7:05 shows as "07:05".
+                    TimeSpan t = sdrCore.Status.AutoOffTime;
                     textGateControl2.Text = String.Format( "Control ON till {0}:{1}", t.Hours.ToString( "00" ), t.Minutes.ToString( "00" ) );
                 }
                 else
@@ -344,7 +343,7 @@ namespace Garvevex.SDRCommPC
             {
                 if ( sdrCore.Status.AutoStartEnable )
                 {
-                    TimeSpan t = (TimeSpan)sdrCore.Status.AutoStartTime;
+                    TimeSpan t = sdrCore.Status.AutoStartTime;
                     textGateControl2.Text = String.Format( "Scheduled for {0}:{1}", t.Hours.ToString( "00" ), t.Minutes.ToString( "00" ) );
                 }
                 else
@@ -356,11 +355,11 @@ namespace Garvevex.SDRCommPC
         {
             // Guards the status updates below from being treated as user edits.
             inhibitChangeDetect = true;
-            pbSetupStatus1.Image = (System.Drawing.Image)( rm.GetObject( "pbRedX.Image" ) ); ;
+            pbSetupStatus1.Image = (System.Drawing.Image)( rm.GetObject( "pbRedX.Image" ) );
             labelSetupStatus1.Text = "Disconnected! Check connection and press \"Get Setup\".";
-            pbSetupStatus2.Image = (System.Drawing.Image)( rm.GetObject( "pbRedX.Image" ) ); ;
+            pbSetupStatus2.Image = (System.Drawing.Image)( rm.GetObject( "pbRedX.Image" ) );
             labelSetupStatus2.Text = "Disconnected! Check connection and press \"Get Setup\".";
-            pbSetupStatus3.Image = (System.Drawing.Image)( rm.GetObject( "pbRedX.Image" ) ); ;
+            pbSetupStatus3.Image = (System.Drawing.Image)( rm.GetObject( "pbRedX.Image" ) );
             labelSetupStatus3.Text = "Disconnected! Check connection and press \"Get Setup\".";
 
             textGateControl2.Text = "Disconnected!";
@@ -553,13 +552,13 @@ namespace Garvevex.SDRCommPC
                 setup.DeviceType = sdrCore.Setup.DeviceType;
 
                 setup.StationName = textStationName2.Text;
-                setup.Interval = (EStageIntervals)(ushort)cbInterval.SelectedIndex;
+                setup.Interval = (EStageIntervals)cbInterval.SelectedIndex;
                 setup.LogDailyValues = checkLogDailyValues.Checked;
                 setup.SecondarySensorEnable = checkEnableSensor2.Checked;
                 setup.WDID = textWDID.Text;
-                setup.BatteryType = (EBatteryTypes)(ushort)cbBatteryType.SelectedIndex;
+                setup.BatteryType = (EBatteryTypes)cbBatteryType.SelectedIndex;
                 setup.StageRightDigits = Convert.ToInt32( textRightDigits.Text );
-                setup.StageUnits = (EStageUnits)(byte)cbUnits.SelectedIndex;
+                setup.StageUnits = (EStageUnits)cbUnits.SelectedIndex;
                 setup.MeasuringPoint = Convert.ToSingle( textMeasuringPoint.Text );
                 setup.ReferencePoint = Convert.ToSingle( textReferencePoint.Text );
                 // Same last-entry rule as OnChange. The selected index is cast straight to
@@ -568,7 +567,7 @@ namespace Garvevex.SDRCommPC
                 if ( cbDischargeEquation.SelectedIndex < cbDischargeEquation.Items.Count - 1 )
                 {
                     setup.DischargeCalcEnabled = true;
-                    setup.DischargeEquation = (EDischargeEquations)(byte)cbDischargeEquation.SelectedIndex;
+                    setup.DischargeEquation = (EDischargeEquations)cbDischargeEquation.SelectedIndex;
                 }
                 else
                 {
@@ -586,8 +585,8 @@ namespace Garvevex.SDRCommPC
                 setup.GaugeHeightShift = Convert.ToSingle( textGaugeHeightShift.Text );
                 setup.FixedGateArea = checkGateAreaFixed.Checked;
                 setup.GateArea = Convert.ToSingle( textGateArea.Text );
-                setup.RatingTableType = (ERatingTableTypes)(ushort)cbTableType.SelectedIndex;
-                setup.TargetWaterLevel = ( cbTarget.SelectedIndex == 0 ) ? true : false;
+                setup.RatingTableType = (ERatingTableTypes)cbTableType.SelectedIndex;
+                setup.TargetWaterLevel = ( cbTarget.SelectedIndex == 0 );
                 setup.MinDitchLevel = Convert.ToSingle( textDitchLevel.Text );
                 // The (byte) cast keeps only the low 8 bits. An entry of 300 is sent as 44.
                 setup.StartupGateHeight = (byte)Convert.ToInt32( textStartupGateHeight.Text );
@@ -596,7 +595,7 @@ namespace Garvevex.SDRCommPC
                 setup.GateControlInterval = Convert.ToInt32( textControlInterval.Text );
                 setup.GateWidth = Convert.ToSingle( textGateWidth.Text );
                 setup.MaxGateHeight = Convert.ToSingle( textMaxGateHeight.Text );
-                setup.GateControlFailureAction = (EGateControlFailureActions)(ushort)cbGateFailureAction.SelectedIndex;
+                setup.GateControlFailureAction = (EGateControlFailureActions)cbGateFailureAction.SelectedIndex;
                 // Without the analog option, the sensor dialog's second entry stands for the SDI-12
                 // sensor instead of the enum value at that index. This remaps it so the device
                 // receives Analog_Sdi_12.
@@ -604,10 +603,10 @@ namespace Garvevex.SDRCommPC
                   && sensor1Dlg.cbSensorType.SelectedIndex == 1 )
                     setup.SensorType = ESensorTypes.Analog_Sdi_12;
                 else
-                    setup.SensorType = (ESensorTypes)(byte)sensor1Dlg.cbSensorType.SelectedIndex;
+                    setup.SensorType = (ESensorTypes)sensor1Dlg.cbSensorType.SelectedIndex;
                 setup.SensorAveragingTime = Convert.ToInt32( sensor1Dlg.textAveragingTime.Text );
-                setup.RotationDirection = (ERotationDirections)(byte)sensor1Dlg.cbRotation.SelectedIndex;
-                setup.WheelSize = (EWheelSizes)(byte)sensor1Dlg.cbWheelSize.SelectedIndex;
+                setup.RotationDirection = (ERotationDirections)sensor1Dlg.cbRotation.SelectedIndex;
+                setup.WheelSize = (EWheelSizes)sensor1Dlg.cbWheelSize.SelectedIndex;
                 setup.WheelCircumference1 = Convert.ToSingle( sensor1Dlg.textWheelCircumference.Text );
                 setup.AnalogWarmup = Convert.ToInt32( sensor1Dlg.textWarmup.Text );
                 setup.Slope = Convert.ToSingle( sensor1Dlg.textSlope.Text );
@@ -624,10 +623,10 @@ namespace Garvevex.SDRCommPC
                   && sensor2Dlg.cbSensorType.SelectedIndex == 1 )
                     setup.SensorType2 = ESensorTypes.Analog_Sdi_12;
                 else
-                    setup.SensorType2 = (ESensorTypes)(byte)sensor2Dlg.cbSensorType.SelectedIndex;
+                    setup.SensorType2 = (ESensorTypes)sensor2Dlg.cbSensorType.SelectedIndex;
                 setup.SensorAveragingTime2 = Convert.ToInt32( sensor2Dlg.textAveragingTime.Text );
-                setup.RotationDirection2 = (ERotationDirections)(byte)sensor2Dlg.cbRotation.SelectedIndex;
-                setup.WheelSize2 = (EWheelSizes)(byte)sensor2Dlg.cbWheelSize.SelectedIndex;
+                setup.RotationDirection2 = (ERotationDirections)sensor2Dlg.cbRotation.SelectedIndex;
+                setup.WheelSize2 = (EWheelSizes)sensor2Dlg.cbWheelSize.SelectedIndex;
                 setup.WheelCircumference2 = Convert.ToSingle( sensor2Dlg.textWheelCircumference.Text );
                 setup.AnalogWarmup2 = Convert.ToInt32( sensor2Dlg.textWarmup.Text );
                 setup.Slope2 = Convert.ToSingle( sensor2Dlg.textSlope.Text );

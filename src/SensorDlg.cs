@@ -592,7 +592,7 @@ namespace Garvevex.SDRCommPC
 				// Relies on the combo order matching the enum: with the analog option, index 1-6
 				// are the analog entries in the same order as the designer list, so the index
 				// casts straight to the sensor type.
-				currentType = (ESensorTypes)(byte)cbSensorType.SelectedIndex;
+				currentType = (ESensorTypes)cbSensorType.SelectedIndex;
 				cbRotation.Enabled = false;
 				this.textWheelCircumference.Enabled = false;
 				cbWheelSize.Enabled = false;
