@@ -31,7 +31,7 @@ namespace Garvevex.SDRCommPC
 			// Taken before GetVersion, which can establish the connection. When it was not
 			// connected before, the fields are loaded now, since they still show disconnected
 			// values.
-			bool clearConnected = connected;
+			bool wasConnected = connected;
 
 			if (sdrCore.GetVersion(ref info))
 			{
@@ -41,7 +41,7 @@ namespace Garvevex.SDRCommPC
 					MessageBoxDefaultButton.Button1);	
 			
 				
-				if (!clearConnected)
+				if (!wasConnected)
 				{
 					UpdateStatusFields();
 					UpdateSetupFields();

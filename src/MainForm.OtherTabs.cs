@@ -757,12 +757,12 @@ namespace Garvevex.SDRCommPC
 
 		void OnBtnSetToFactoryDefaults(object sender, System.EventArgs e)
 		{
-			DialogResult _dr = MessageBox.Show("This will reset the device to factory defaults, " +
+			DialogResult dr = MessageBox.Show("This will reset the device to factory defaults, " +
 				"which includes erasing the entire log. Are you sure you want to do this?",
 				"SDRComm", MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation,
 				MessageBoxDefaultButton.Button1);
 
-			if (_dr == DialogResult.OK)
+			if (dr == DialogResult.OK)
 			{
 				Cursor.Current = Cursors.WaitCursor;
 				if (sdrCore.SetToFactoryDefaults())
@@ -776,12 +776,12 @@ namespace Garvevex.SDRCommPC
 
 		private void OnBtnSetAcceleratedMode(object sender, System.EventArgs e)
 		{
-			DialogResult _dr = MessageBox.Show("This will cause the device to measure at an accelerated pace for testing purposes. " +
+			DialogResult dr = MessageBox.Show("This will cause the device to measure at an accelerated pace for testing purposes. " +
 				"Are you sure you want to do this?",
 				"SDRComm", MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation,
 				MessageBoxDefaultButton.Button1);
 
-			if (_dr == DialogResult.OK)
+			if (dr == DialogResult.OK)
 			{
 				sdrCore.SetAcceleratedMode();
 			}
@@ -794,12 +794,12 @@ namespace Garvevex.SDRCommPC
 
 		private void OnBtnClearAsserts(object sender, System.EventArgs e)
 		{
-			DialogResult _dr = MessageBox.Show("This will erase all software and hardware errors. " +
+			DialogResult dr = MessageBox.Show("This will erase all software and hardware errors. " +
 				"Are you sure you want to do this?",
 				"SDRComm", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation,
 				MessageBoxDefaultButton.Button2);
 
-			if (_dr == DialogResult.Yes)
+			if (dr == DialogResult.Yes)
 			{
 				if (!sdrCore.ClearAsserts())
 				{

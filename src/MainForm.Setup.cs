@@ -189,7 +189,7 @@ namespace Garvevex.SDRCommPC
 
         private void ConfigureDischargeControls()
         {
-            object obj = cbDischargeEquation.SelectedItem;
+            object previousEquation = cbDischargeEquation.SelectedItem;
             cbDischargeEquation.Items.Clear();
 
             cbDischargeEquation.Items.Add( EDischargeEquations.Parshall );
@@ -224,7 +224,7 @@ namespace Garvevex.SDRCommPC
             // The list was just rebuilt. None is selected first, and the next line then tries to
             // restore the item that was selected before the rebuild.
             cbDischargeEquation.SelectedItem = EDischargeEquations.None;
-            cbDischargeEquation.SelectedItem = obj;
+            cbDischargeEquation.SelectedItem = previousEquation;
 
             OnDischargeEquationSelectionChange();
         }
