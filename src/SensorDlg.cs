@@ -482,7 +482,7 @@ namespace Garvevex.SDRCommPC
 				// must match the item strings "Clockwise" and "CounterCW".
 				this.cbRotation.Text = this.sdrCore.Setup.RotationDirection.ToString();
 				// Setting SelectedIndex raises OnChangeWheelSize, which enables the circumference
-				// box for custom sizes even when the sensor is not a shaft encoder.
+				// box for custom sizes while the wheel size list is enabled.
 				this.cbWheelSize.SelectedIndex = (int)this.sdrCore.Setup.WheelSize;
 				this.textWheelCircumference.Text = this.sdrCore.Setup.WheelCircumference1.ToString();
 				this.textWarmup.Text = this.sdrCore.Setup.AnalogWarmup.ToString();
@@ -624,8 +624,8 @@ namespace Garvevex.SDRCommPC
 				// matching item and is left unselected.
 				if ( wheelSize < this.cbWheelSize.Items.Count )
 					this.cbWheelSize.SelectedIndex = wheelSize;
-				// Unlike OnChangeWheelSize, this also requires the wheel combo to be enabled, so
-				// non-encoder types keep the box off.
+				// As in OnChangeWheelSize, the wheel combo must be enabled too, so non-encoder
+				// types keep the box off.
 				this.textWheelCircumference.Enabled = this.cbWheelSize.Enabled && this.cbWheelSize.SelectedIndex >= (int)EWheelSizes.CustomInches;
 
 			}
