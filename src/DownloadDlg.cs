@@ -207,22 +207,29 @@ namespace Garvevex.SDRCommPC
       // Both workers are cancelled whichever step was running.
       downloader.Cancel();
       converter.Cancel();
-      // The temp file of a converted download is deleted; a failed delete is ignored.
+      // The temp file of a converted download is deleted.
       if (ExportToCSV || ConvertToLogEntryCollection)
-      {
-        try
-        {
-          File.Delete(downloader.FileName);
-        }
-        catch
-        {
-        }
-      }
+        DeleteTempFile();
 
       Cursor.Current = Cursors.Default;	// restore cursor
 
       // Setting DialogResult closes the modal dialog.
       DialogResult = DialogResult.Cancel;
+    }
+
+    /// <summary>
+    /// Deletes the raw download's temp file. A failed delete is ignored, so completion and
+    /// cancel still close the dialog.
+    /// </summary>
+    private void DeleteTempFile()
+    {
+      try
+      {
+        File.Delete(downloader.FileName);
+      }
+      catch
+      {
+      }
     }
 
     /// <summary>
@@ -415,14 +422,7 @@ namespace Garvevex.SDRCommPC
             MessageBoxDefaultButton.Button1 );
           }
           // delete the temporary file if all done
-          try
-          {
-            // A failed delete is ignored so completion still closes the dialog.
-            File.Delete(downloader.FileName);
-          }
-          catch
-          {
-          }
+          DeleteTempFile();
         }
 
         DialogResult = DialogResult.OK;
