@@ -506,6 +506,7 @@ namespace Garvevex.SDRCommPC
 
 			MoveGateDlg mdlg = new MoveGateDlg(sdrCore);
 			mdlg.ShowDialog();
+			mdlg.Dispose();
 		}
 
 		private void OnResetVolumeDelivered(object sender, System.EventArgs e)
