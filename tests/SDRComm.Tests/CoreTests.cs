@@ -16,6 +16,7 @@ namespace Garvevex.SDRComm.Tests
 	/// </summary>
 	public class DeviceFixture : IDisposable
 	{
+		public readonly Device Device;
 		public readonly DeviceServer Server;
 		public readonly SDRCore Core;
 		public readonly List<bool> Results = new List<bool>();
@@ -26,6 +27,7 @@ namespace Garvevex.SDRComm.Tests
 
 		public DeviceFixture(Device device)
 		{
+			Device = device;
 			Server = new DeviceServer(device, 0);
 			Server.Start();
 			Core = Connect(Server.Port, Results);

@@ -165,8 +165,18 @@ namespace Garvevex.SDRComm.Tests
 			d.FileName = raw;
 			d.Span = EDownloadSpans.SINCE_LAST;
 			d.RealDownload = true;
-			d.Start();
-			d.Cancel();
+			Thread canceller = new Thread(d.Cancel);
+			// The device answers nothing while its lock is held, so the cancel comes before the
+			// download can end.
+			lock (f.Device)
+			{
+				d.Start();
+				Thread.Sleep(100);
+				canceller.Start();
+				while ((canceller.ThreadState & ThreadState.WaitSleepJoin) == 0)
+					Thread.Sleep(1);
+			}
+			canceller.Join();
 			Assert.False(d.IsDownloading);
 			Assert.False(d.Error);
 			Assert.True(new FileInfo(raw).Length < d.FileSize || d.FileSize == 0);
